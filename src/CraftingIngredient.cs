@@ -1,0 +1,5 @@
+public class CraftingIngredient
+{
+    public ItemType type;
+    public int count;
+}

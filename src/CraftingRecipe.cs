@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+public class CraftingRecipe
+{
+    public ItemType result;
+    public List<CraftingIngredient> ingredients;
+}

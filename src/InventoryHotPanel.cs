@@ -1,0 +1,9 @@
+public class InventoryHotPanel : Inventory
+{
+    public static InventoryHotPanel Instance;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+}

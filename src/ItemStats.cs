@@ -1,0 +1,4 @@
+public class ItemStats
+{
+    public string itemName;
+}

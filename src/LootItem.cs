@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LootItem : MonoBehaviour
+{
+    public ItemType type;
+    public bool isFinite = true;
+}
