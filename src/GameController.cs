@@ -883,7 +883,7 @@ public class GameController : MonoBehaviour
     {
         // The intro and the game are exclusive: showing the intro pauses the game and hides the
         // game GUI.
-        SetPause(!on);
+        SetPause(on);
         ScreenGameGUI.SetActive(!on);
         intro.SetActive(on);
         Color c = Color.white;

@@ -40,6 +40,7 @@ public class JobTests
         Assert.Equal(ItemType.Fists, InventoryEquipped.Instance.item.type);
         Assert.Equal(ItemType.Fists, gc.weaponController.weaponInHand);
         Assert.True(gc.intro.activeSelf);
+        Assert.Equal(0, Time.timeScale);
         Assert.Equal(123, gc.scores);
         Assert.True(gc.PMapa[0].activeSelf);
         Assert.False(gc.PMapa[1].activeSelf);
@@ -50,6 +51,7 @@ public class JobTests
     {
         gc.SwitchIntro(false);
         Assert.False(gc.intro.activeSelf);
+        Assert.Equal(1, Time.timeScale);
         gc.LoadMission();
         Assert.True(gc.intro.activeSelf);
 
