@@ -342,10 +342,8 @@ public class GameController : MonoBehaviour
         PlayerPrefs.SetInt("PRZ", (int)rot.z);
 
         #region PLAYER STATS
-        // Health and fulness are stored one higher than their current value, and LoadAllItems
-        // reads them back without subtracting, so each save and load raises both by one.
-        PlayerPrefs.SetInt("PHealth", (int)playerData.healthCurrent + 1);
-        PlayerPrefs.SetInt("PFulness", (int)playerData.fulnessCurrent + 1);
+        PlayerPrefs.SetInt("PHealth", (int)playerData.healthCurrent);
+        PlayerPrefs.SetInt("PFulness", (int)playerData.fulnessCurrent);
 
 
         // Saves six keys per boat named L{i}PX..L{i}RZ; these names must match the keys read in

@@ -208,9 +208,12 @@ public class JobTests
         gc.LootTheItem(ItemType.Wood);
         gc.pltr.position = new Vector3(5, 2, 7);
         gc.scores = 42;
+        gc.playerData.healthCurrent = 60;
         gc.daynight.time = 3.5f;
         gc.SaveAllItems();
 
+        Assert.Equal(60, PlayerPrefs.GetInt("PHealth"));
+        Assert.Equal(100, PlayerPrefs.GetInt("PFulness"));
         Assert.Equal(5, PlayerPrefs.GetInt("PPX"));
         Assert.Equal(10, PlayerPrefs.GetInt("L1PX"));
         Assert.Equal(42, PlayerPrefs.GetInt("scores"));
