@@ -466,9 +466,7 @@ public class GameController : MonoBehaviour
 
     public void Cook()
     {
-        // Only checks that the key exists; a Meat entry with count 0 still passes, and ConsumeItem
-        // then removes nothing while fried meat is still added.
-        bool itemFound = InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Meat);
+        bool itemFound = InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Meat) && InventoryBackpack.Instance.itemsDictionary[ItemType.Meat].count > 0;
         if ((itemFound) && (canCook == true))
         {
             LootTheItem(ItemType.FriedMeat);

@@ -162,6 +162,8 @@ public class JobTests
         Assert.Equal(0, Held(ItemType.Meat));
         Assert.False(gc.inventorypanel.activeSelf);
         Assert.True(gc.sndFry.isPlaying);
+        Host.Do("Cook");
+        Assert.Equal(1, Held(ItemType.FriedMeat));
 
         Host.Do("exit fireplacePrefab(Clone)");
         Assert.False(gc.canCook || gc.CookButton.activeSelf);
