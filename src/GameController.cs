@@ -703,10 +703,8 @@ public class GameController : MonoBehaviour
             case ItemType.Wood:
             case ItemType.Stone:
                 {
-                    // Indices 300 and 301 are read from the gathered counters, not from the
-                    // inventory, even though Wood and Stone are then taken from the inventory.
-                    bool itemFound = playerData.counterGathered[300] > 0;
-                    bool itemFoun = playerData.counterGathered[301] > 0;
+                    bool itemFound = InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Wood) && InventoryBackpack.Instance.itemsDictionary[ItemType.Wood].count > 0;
+                    bool itemFoun = InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Stone) && InventoryBackpack.Instance.itemsDictionary[ItemType.Stone].count > 0;
                     if (itemFound && itemFoun)
                     {
                         if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))

@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -97,7 +98,7 @@ public class JobTests
     [Fact]
     public void UsingItemsPlacesThemOrRaisesStatsAndTakesOneEach()
     {
-        foreach (ItemType type in new[] { ItemType.Campfire, ItemType.FirstAidAdd, ItemType.Bottle, ItemType.BTorch, ItemType.CornSeed })
+        foreach (ItemType type in new[] { ItemType.Campfire, ItemType.FirstAidAdd, ItemType.Bottle, ItemType.BTorch, ItemType.CornSeed, ItemType.Wood, ItemType.Stone })
             gc.LootTheItem(type);
         gc.playerData.healthCurrent = 50;
         gc.playerData.energyCurrent = 50;
@@ -112,7 +113,9 @@ public class JobTests
         Assert.Equal(ItemType.BTorch, GameObject.Find("_BUILDSAVER").GetComponent<BuildSaver>().buildTypes.Single());
         gc.UseItem(ItemType.CornSeed);
         Assert.NotNull(GameObject.Find("bCorn(Clone)"));
-        Assert.All(new[] { ItemType.Campfire, ItemType.FirstAidAdd, ItemType.Bottle, ItemType.BTorch, ItemType.CornSeed }, t => Assert.Equal(0, Held(t)));
+        gc.UseItem(ItemType.Wood);
+        Assert.Equal(2, Object.FindObjectsOfType<Fireplace>().Count(f => f.gameObject.name == "fireplacePrefab(Clone)"));
+        Assert.All(new[] { ItemType.Campfire, ItemType.FirstAidAdd, ItemType.Bottle, ItemType.BTorch, ItemType.CornSeed, ItemType.Wood, ItemType.Stone }, t => Assert.Equal(0, Held(t)));
     }
 
     [Fact]
