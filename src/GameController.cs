@@ -255,7 +255,6 @@ public class GameController : MonoBehaviour
         LoadItem(ItemType.BTableM);
         LoadItem(ItemType.BTableS);
         LoadItem(ItemType.BStair);
-        LoadItem(ItemType.Bottle);
         LoadItem(ItemType.Axe);
         LoadItem(ItemType.Knife);
         LoadItem(ItemType.Bow);

@@ -231,6 +231,7 @@ public class JobTests
     public void NextStartLoadsTheSave()
     {
         gc.LootTheItem(ItemType.Wood);
+        gc.LootTheItem(ItemType.Bottle);
         gc.pltr.position = new Vector3(5, 2, 7);
         gc.PlayerXPAdd(100);
         gc.daynight.time = 3.5f;
@@ -244,6 +245,7 @@ public class JobTests
         Assert.Equal(2, gc.playerLVL);
         Assert.Equal(3.5f, gc.daynight.time);
         Assert.Equal(1, Held(ItemType.Wood));
+        Assert.Equal(1, Held(ItemType.Bottle));
     }
 
     [Fact]
