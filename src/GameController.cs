@@ -153,12 +153,11 @@ public class GameController : MonoBehaviour
     {
         playerXP += x;
 
-        if (playerXP >= playerXPtogetLVL)
+        while (playerXP >= playerXPtogetLVL)
         {
             playerLVL++;
             // Level threshold is level·√level·75, truncated before the multiply: level 2 needs
             // (int)(2·1.414)=2, times 75 = 150 XP; level 3 needs (int)5.196=5, times 75 = 375.
-            // Only one level is gained per call, however large x is.
             playerXPtogetLVL = (int)(playerLVL * Mathf.Sqrt(playerLVL)) * 75;
             // Lower bound of the current level for progress display; at level 1 this is 0·0·75 =
             // 0.

@@ -205,6 +205,10 @@ public class JobTests
         gc.PlayerXPAdd(1);
         Assert.Equal(2, gc.playerLVL);
         Assert.Equal(150, gc.playerXPtogetLVL);
+        gc.PlayerXPAdd(925);
+        Assert.Equal(6, gc.playerLVL);
+        Assert.Equal(1050, gc.playerXPtogetLVL);
+        Assert.Equal(825, gc.playerXPtogetLVLprev);
     }
 
     [Fact]
