@@ -730,9 +730,6 @@ public class GameController : MonoBehaviour
 
     public void ProcessLoot(Collider other, bool isEnter)
     {
-        // The loot button follows the latest trigger event only, so leaving one loot while still
-        // inside another hides it until the next enter.
-        btnLoot.SetActive(isEnter);
         if (isEnter)
         {
             if (!lootsInRange.Contains(other))
@@ -743,6 +740,7 @@ public class GameController : MonoBehaviour
             if (lootsInRange.Contains(other))
                 lootsInRange.Remove(other);
         }
+        btnLoot.SetActive(lootsInRange.Count(l => l != null) > 0);
     }
 
     public void LootTheItem()

@@ -81,6 +81,8 @@ public class JobTests
     public void LootGoesToBackpackAndJournalAndFiniteLootIsDestroyed()
     {
         Host.Do("enter Log");
+        Host.Do("enter Tree");
+        Host.Do("exit Tree");
         Assert.True(gc.btnLoot.activeSelf);
         Host.Do("LootTheItem");
         Assert.Equal(1, Held(ItemType.Wood));
