@@ -79,6 +79,7 @@ public static class Host
         gc.weaponController = player.AddComponent<WeaponController>();
         gc.scoresToNewLife = 1000;
         gc.botMax = 3;
+        gc.doMakeBots = true;
         gc.textToNewLife = new GameObject("textToNewLife").AddComponent<Text>();
         gc.PMapa = new[] { new GameObject("Map part 1"), new GameObject("Map part 2"), new GameObject("Map part 3") };
         gc.lootJournal = new GameObject("LootJournal").AddComponent<LootJournal>();

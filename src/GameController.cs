@@ -105,7 +105,7 @@ public class GameController : MonoBehaviour
     public GameObject goTextDanger;
     public GameObject faderBlue;
 
-    private bool doMakeBots;
+    public bool doMakeBots;
 
     private GameObject go;
     private RaycastHit hitInfo;

@@ -341,11 +341,14 @@ public class JobTests
     }
 
     [Fact]
-    public void BotCounterCycles()
+    public void BotsAreMadeUpToTheMaxAndTheCounterCycles()
     {
         for (int i = 0; i < 4; i++)
             gc.AddBotCounter();
         Assert.Equal(0, gc.botCounter);
+        Assert.True(gc.CanMakeBot());
+        gc.botNum = gc.botMax;
+        Assert.False(gc.CanMakeBot());
     }
 
     [Fact]
