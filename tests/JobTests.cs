@@ -6,7 +6,8 @@ using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of shared/JOBS.md, through GameController in the example's scene.
+// One test a job of shared/JOBS.md, through GameController in the example's scene, then the
+// rules that the jobs rest on.
 public class JobTests
 {
     GameController gc;
@@ -373,5 +374,27 @@ public class JobTests
         Assert.True(gc.ConsumeItem(tree));
         Assert.Equal(0, gc.playerData.counterGathered[(int)ItemType.Wood]);
         Assert.False(gc.ConsumeItem(tree));
+    }
+
+    [Fact]
+    public void EmptiedSlotsStayAtZeroAndAreNotConsumedFurther()
+    {
+        gc.LootTheItem(ItemType.Stone);
+        Assert.True(gc.ConsumeItem(ItemType.Stone));
+        Assert.Equal(0, InventoryBackpack.Instance.itemsDictionary[ItemType.Stone].count);
+        Assert.False(gc.ConsumeItem(ItemType.Stone));
+        Assert.Equal(0, InventoryBackpack.Instance.itemsDictionary[ItemType.Stone].count);
+        Assert.Equal(0, InventoryHotPanel.Instance.itemsDictionary[ItemType.Stone].count);
+    }
+
+    [Fact]
+    public void StatsStayWithinZeroAndTheirMax()
+    {
+        gc.SetPause(false);
+        gc.playerData.ChangeStats(50, -150, 0, 0, 0);
+        Host.Frame();
+        Assert.Equal(100, gc.playerData.healthCurrent);
+        Assert.Equal(0, gc.playerData.energyCurrent);
+        Assert.False(gc.ScreenLose.activeSelf);
     }
 }

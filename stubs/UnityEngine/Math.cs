@@ -33,11 +33,6 @@ namespace UnityEngine
         {
             return f * v;
         }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ", " + z + ")";
-        }
     }
 
     // Kept as its Euler angles in degrees, which is all that the game reads back.

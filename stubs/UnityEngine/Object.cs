@@ -62,17 +62,10 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            GameObject go = obj as GameObject;
-            if (go != null)
-            {
-                GameObject.all.Remove(go);
-                go.components.ForEach(c => c.destroyed = true);
-            }
-            else
-            {
-                ((Component)obj).gameObject.components.Remove((Component)obj);
-            }
-            obj.destroyed = true;
+            GameObject go = (GameObject)obj;
+            GameObject.all.Remove(go);
+            go.components.ForEach(c => c.destroyed = true);
+            go.destroyed = true;
         }
 
         public static T FindObjectOfType<T>() where T : Object
