@@ -269,6 +269,9 @@ public class GameController : MonoBehaviour
 
         LoadItem(ItemType.BMetalTrap);
         LoadItem(ItemType.FishingPole);
+        LoadItem(ItemType.BFloor);
+        LoadItem(ItemType.Meat);
+        LoadItem(ItemType.FriedMeat);
         #endregion
         {
             if (PlayerPrefs.HasKey("PPX") &&
@@ -411,6 +414,9 @@ public class GameController : MonoBehaviour
         SaveItem(ItemType.BTableB);
 
         SaveItem(ItemType.BMetalTrap);
+        SaveItem(ItemType.BFloor);
+        SaveItem(ItemType.Meat);
+        SaveItem(ItemType.FriedMeat);
         #endregion
 
         Debug.Log("<color=green>SaveAllItems Ok...</color>");

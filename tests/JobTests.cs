@@ -239,6 +239,9 @@ public class JobTests
     {
         gc.LootTheItem(ItemType.Wood);
         gc.LootTheItem(ItemType.Bottle);
+        gc.LootTheItem(ItemType.Meat);
+        gc.LootTheItem(ItemType.FriedMeat);
+        gc.LootTheItem(ItemType.BFloor);
         gc.pltr.position = new Vector3(5, 2, 7);
         gc.PlayerXPAdd(100);
         gc.daynight.time = 3.5f;
@@ -253,6 +256,7 @@ public class JobTests
         Assert.Equal(3.5f, gc.daynight.time);
         Assert.Equal(1, Held(ItemType.Wood));
         Assert.Equal(1, Held(ItemType.Bottle));
+        Assert.All(new[] { ItemType.Meat, ItemType.FriedMeat, ItemType.BFloor }, t => Assert.Equal(1, Held(t)));
     }
 
     [Fact]
