@@ -91,7 +91,7 @@ public static class Host
         gc.bbed = new GameObject("Bed").AddComponent<Sleeping>();
         gc.barTemper = new GameObject("barTemper").AddComponent<Image>();
         gc.fTemper = 1.0f;
-        gc.fTempedReg = 5.0f;
+        gc.fTempedReg = 0.05f;
 
         InventoryBackpack backpack = new GameObject("Backpack").AddComponent<InventoryBackpack>();
         backpack.gridLayoutGroup = backpack.gameObject.AddComponent<GridLayoutGroup>();

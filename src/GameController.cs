@@ -1163,10 +1163,8 @@ public class GameController : MonoBehaviour
             if (fTemperTimer > 2.00f)
             {
                 fTemperTimer = 0.0f;
-                // Only one frame's delta is applied once every two seconds, so the drop per tick
-                // is fTempedReg times a single frame time, about fTempedReg·0.016 at 60 frames per
-                // second.
-                fTemper -= fTempedReg*Time.deltaTime;
+                // fTempedReg is the warmth lost per second, so each tick takes two seconds' worth.
+                fTemper -= fTempedReg*2.00f;
                 // At zero warmth each tick costs 5 energy and 1 health, both clamped at 0, and the
                 // blue fader is turned on; it is never turned off here.
                 if (fTemper < 0)
