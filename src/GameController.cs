@@ -1146,15 +1146,15 @@ public class GameController : MonoBehaviour
     void FixedUpdate()
     {
         playerData.UpdateStats();
-        if (Input.GetKeyDown(KeyCode.P))
-        {
-            scores += 1000;
-        }
     }
 
 
     void Update()
     {
+        if (Input.GetKeyDown(KeyCode.P))
+        {
+            scores += 1000;
+        }
         // Cold only advances at normal speed, so it stops during pause and any slowed time.
         if (Time.timeScale == 1.0f)
         {
