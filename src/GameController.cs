@@ -144,7 +144,7 @@ public class GameController : MonoBehaviour
 
     public void BtnSleep()
     {
-        bbed.Sleeeep();
+        bbed.Sleep();
     }
 
 

@@ -5,7 +5,7 @@ public class Sleeping : MonoBehaviour
 {
     public float sleepTime = 8;
 
-    public void Sleeeep()
+    public void Sleep()
     {
         GameController.Instance.daynight.AddTime(sleepTime);
         PlayerData playerData = GameController.Instance.playerData;
