@@ -1028,12 +1028,12 @@ public class GameController : MonoBehaviour
         // The restart waits about 0.7 seconds of real time in Update, counted with unscaled time
         // so it still runs while paused.
         PlayerPrefs.SetInt("t", 1);
-        cccrtb = true;
+        restartPending = true;
        
 
     }
-    float cccrt = 0;
-    bool cccrtb = false;
+    float restartTimer = 0;
+    bool restartPending = false;
     void ClearItem(ItemType it)
     {
         PlayerPrefs.DeleteKey("item" + (int)it);
@@ -1210,16 +1210,16 @@ public class GameController : MonoBehaviour
         }
 
         
-        if (cccrtb)
+        if (restartPending)
         {
             // Time counter for the restart scheduled by Replay; the level reload resets this
-            // component, so cccrt is not cleared here.
-            cccrt += Time.unscaledDeltaTime;
-            if (cccrt > 0.7f)
+            // component, so restartTimer is not cleared here.
+            restartTimer += Time.unscaledDeltaTime;
+            if (restartTimer > 0.7f)
             {
                 Application.LoadLevel("game");
                 Time.timeScale = 1.0f;
-                cccrtb = false;
+                restartPending = false;
             }
         }
     }
