@@ -544,8 +544,8 @@ public class GameController : MonoBehaviour
     #region sets
     
     public float fbGridSize = 2.72f;
-    float ktk;
-    float ktk2;
+    float gridSize;
+    float halfGridSize;
     #endregion
 
     #region operator
@@ -553,8 +553,8 @@ public class GameController : MonoBehaviour
     {
         // Grid size and its half are refreshed on each use so changes to fbGridSize in the
         // inspector take effect.
-        ktk = fbGridSize;
-        ktk2 = ktk / 2;
+        gridSize = fbGridSize;
+        halfGridSize = gridSize / 2;
         switch (type)
         {
             case ItemType.Campfire:
