@@ -707,9 +707,9 @@ public class GameController : MonoBehaviour
             case ItemType.Wood:
             case ItemType.Stone:
                 {
-                    bool itemFound = InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Wood) && InventoryBackpack.Instance.itemsDictionary[ItemType.Wood].count > 0;
-                    bool itemFoun = InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Stone) && InventoryBackpack.Instance.itemsDictionary[ItemType.Stone].count > 0;
-                    if (itemFound && itemFoun)
+                    bool woodFound = InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Wood) && InventoryBackpack.Instance.itemsDictionary[ItemType.Wood].count > 0;
+                    bool stoneFound = InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Stone) && InventoryBackpack.Instance.itemsDictionary[ItemType.Stone].count > 0;
+                    if (woodFound && stoneFound)
                     {
                         if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                         {
