@@ -1058,38 +1058,38 @@ public class GameController : MonoBehaviour
 
     public void TurnEverythingOn(bool on)
     {
-        GameObject[] go = GameObject.FindGameObjectsWithTag("Player");
-        foreach (GameObject g in go)
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+        foreach (GameObject g in players)
         {
             // Only entities still alive are switched, so dead ones are not woken by resuming.
             if (g.GetComponent<Player>().health > 0)
                 g.GetComponent<Player>().SetActive(on);
         }
 
-        GameObject[] go2 = GameObject.FindGameObjectsWithTag("Animal");
-        foreach (GameObject g in go2)
+        GameObject[] animals = GameObject.FindGameObjectsWithTag("Animal");
+        foreach (GameObject g in animals)
         {
             if (g.GetComponent<AnimalBotController>().healthCurrent > 0)
                 g.GetComponent<AnimalBotController>().SetActive(on);
         }
 
-        fireturrel[] go3 = FindObjectsOfType<fireturrel>();
-        foreach (fireturrel c in go3)
+        fireturrel[] fireturrels = FindObjectsOfType<fireturrel>();
+        foreach (fireturrel c in fireturrels)
         {
             c.isActive = on;
         }
-        rotateTurrel[] go4 = FindObjectsOfType<rotateTurrel>();
-        foreach (rotateTurrel c in go4)
+        rotateTurrel[] rotateTurrels = FindObjectsOfType<rotateTurrel>();
+        foreach (rotateTurrel c in rotateTurrels)
         {
             c.isActive = on;
         }
-        helicfire[] go5 = FindObjectsOfType<helicfire>();
-        foreach (helicfire c in go5)
+        helicfire[] helicfires = FindObjectsOfType<helicfire>();
+        foreach (helicfire c in helicfires)
         {
             c.isActive = on;
         }
-        helicmove[] go6 = FindObjectsOfType<helicmove>();
-        foreach (helicmove c in go6)
+        helicmove[] helicmoves = FindObjectsOfType<helicmove>();
+        foreach (helicmove c in helicmoves)
         {
             c.isActive = on;
         }
