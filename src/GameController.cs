@@ -835,12 +835,7 @@ public class GameController : MonoBehaviour
         // value; the inventory is not touched.
         if (playerData.counterGathered[(int)item.type] > 0)
         {
-            var counters = playerData.counterGathered;
-            var source = counters;
-            var itemType = item.type;
-            var value = (int)itemType;
-            value = source[value];
-            counters[(int)itemType] = value - 1;
+            playerData.counterGathered[(int)item.type]--;
             return true;
         }
         return false;
