@@ -215,7 +215,7 @@ public class GameController : MonoBehaviour
         playerXPtogetLVLprev = (int)((playerLVL - 1) * Mathf.Sqrt(playerLVL - 1)) * 75;
 
         playerData.healthCurrent = PlayerPrefs.HasKey("PHealth") ? PlayerPrefs.GetInt("PHealth") : 100;
-        playerData.fulnessCurrent = PlayerPrefs.HasKey("PFulness") ? PlayerPrefs.GetInt("PFulness") : 100; ;
+        playerData.fulnessCurrent = PlayerPrefs.HasKey("PFulness") ? PlayerPrefs.GetInt("PFulness") : 100;
 
         scores = PlayerPrefs.HasKey("scores") ? PlayerPrefs.GetInt("scores") : 5000;
 
@@ -285,8 +285,8 @@ public class GameController : MonoBehaviour
                 // Positions and rotations were stored as ints, so they come back truncated toward
                 // zero; the player is lifted one unit so a truncated height does not place it
                 // inside the ground.
-                Vector3 pos = new Vector3((float)PlayerPrefs.GetInt("PPX"), (float)PlayerPrefs.GetInt("PPY"), (float)PlayerPrefs.GetInt("PPZ"));
-                Vector3 rot = new Vector3((float)PlayerPrefs.GetInt("PRX"), (float)PlayerPrefs.GetInt("PRY"), (float)PlayerPrefs.GetInt("PRZ"));
+                Vector3 pos = new Vector3(PlayerPrefs.GetInt("PPX"), PlayerPrefs.GetInt("PPY"), PlayerPrefs.GetInt("PPZ"));
+                Vector3 rot = new Vector3(PlayerPrefs.GetInt("PRX"), PlayerPrefs.GetInt("PRY"), PlayerPrefs.GetInt("PRZ"));
                 GameObject.Find("FPSController").transform.position = pos + new Vector3(0, 1, 0);
                 GameObject.Find("FPSController").transform.rotation = Quaternion.Euler(rot);
 
@@ -307,8 +307,8 @@ public class GameController : MonoBehaviour
 
                     // Boat height is never taken from the save; every boat is put back at y =
                     // -0.4.
-                    Vector3 pos = new Vector3((float)PlayerPrefs.GetInt("L" + i + "PX"), (float)-0.4f, (float)PlayerPrefs.GetInt("L" + i + "PZ"));
-                    Vector3 rot = new Vector3((float)PlayerPrefs.GetInt("L" + i + "RX"), (float)PlayerPrefs.GetInt("L" + i + "RY"), (float)PlayerPrefs.GetInt("L" + i + "RZ"));
+                    Vector3 pos = new Vector3(PlayerPrefs.GetInt("L" + i + "PX"), -0.4f, PlayerPrefs.GetInt("L" + i + "PZ"));
+                    Vector3 rot = new Vector3(PlayerPrefs.GetInt("L" + i + "RX"), PlayerPrefs.GetInt("L" + i + "RY"), PlayerPrefs.GetInt("L" + i + "RZ"));
                     GameObject.Find("BOAT" + i).transform.position = pos;
                     GameObject.Find("BOAT" + i).transform.rotation = Quaternion.Euler(rot);
                 }
@@ -509,11 +509,11 @@ public class GameController : MonoBehaviour
     }
     #endregion
     #region creatableObjects
-    UnityEngine.GameObject CreateObject(ItemType it, UnityEngine.GameObject go, Quaternion q, Vector3 voffset, bool isBuild = false, int type = -1)
+    GameObject CreateObject(ItemType it, GameObject go, Quaternion q, Vector3 voffset, bool isBuild = false, int type = -1)
     {
         // Spawns at the last downward raycast hit, one unit ahead of the player, so hitInfo must
         // be set by a raycast just before this call.
-        UnityEngine.GameObject building = Instantiate(go, hitInfo.point + playerController.transform.forward, Quaternion.identity) as GameObject;
+        GameObject building = Instantiate(go, hitInfo.point + playerController.transform.forward, Quaternion.identity);
         building.transform.rotation = q;
         if (isBuild)
         {
@@ -562,7 +562,7 @@ public class GameController : MonoBehaviour
                 // nothing is spawned and nothing is consumed.
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    GameObject fireplace = Instantiate(fireplacePrefab, hitInfo.point + playerController.transform.forward, Quaternion.identity) as GameObject;
+                    GameObject fireplace = Instantiate(fireplacePrefab, hitInfo.point + playerController.transform.forward, Quaternion.identity);
                     ConsumeItem(ItemType.Campfire);
                 }
                 break;
@@ -714,7 +714,7 @@ public class GameController : MonoBehaviour
                         if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                         {
                             GameObject fireplace = Instantiate(fireplacePrefab, hitInfo.point +
-                            playerController.transform.forward, Quaternion.identity) as GameObject;
+                            playerController.transform.forward, Quaternion.identity);
                             ConsumeItem(ItemType.Wood);
                             ConsumeItem(ItemType.Stone);
 
