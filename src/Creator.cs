@@ -16,8 +16,8 @@ public class Creator : MonoBehaviour
             GameController.Instance.ConsumeItem(objtype);
             GameObject.Find("_BUILDSAVER").GetComponent<BuildSaver>().AddBuild(objtype, obj.transform);
             obj = null;
-            transform.localScale = new Vector3(0, 0, 0);
-            GameController.Instance.btnCreator.transform.localScale = new Vector3(0, 0, 0);
+            transform.localScale = Vector3.zero;
+            GameController.Instance.btnCreator.transform.localScale = Vector3.zero;
         }
     }
 }

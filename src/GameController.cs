@@ -287,7 +287,7 @@ public class GameController : MonoBehaviour
                 // inside the ground.
                 Vector3 pos = new Vector3(PlayerPrefs.GetInt("PPX"), PlayerPrefs.GetInt("PPY"), PlayerPrefs.GetInt("PPZ"));
                 Vector3 rot = new Vector3(PlayerPrefs.GetInt("PRX"), PlayerPrefs.GetInt("PRY"), PlayerPrefs.GetInt("PRZ"));
-                GameObject.Find("FPSController").transform.position = pos + new Vector3(0, 1, 0);
+                GameObject.Find("FPSController").transform.position = pos + Vector3.up;
                 GameObject.Find("FPSController").transform.rotation = Quaternion.Euler(rot);
 
             }
@@ -562,7 +562,7 @@ public class GameController : MonoBehaviour
                 // nothing is spawned and nothing is consumed.
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    GameObject fireplace = Instantiate(fireplacePrefab, hitInfo.point + playerController.transform.forward, Quaternion.identity);
+                    Instantiate(fireplacePrefab, hitInfo.point + playerController.transform.forward, Quaternion.identity);
                     ConsumeItem(ItemType.Campfire);
                 }
                 break;
@@ -580,7 +580,7 @@ public class GameController : MonoBehaviour
             case ItemType.BTorch:
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.BTorch, bTorch, Quaternion.Euler(0, 0, 0), new Vector3(0, 0, 0));
+                    GameObject cobj = CreateObject(ItemType.BTorch, bTorch, Quaternion.identity, Vector3.zero);
                     // Torches are also registered with the scene object _BUILDSAVER so they are
                     // kept with the other builds.
                     GameObject.Find("_BUILDSAVER").GetComponent<BuildSaver>().AddBuild(ItemType.BTorch, cobj.transform);
@@ -589,7 +589,7 @@ public class GameController : MonoBehaviour
             case ItemType.CornSeed:
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.CornSeed, bCorn, Quaternion.Euler(0, 90, 90), new Vector3(0, 0, 0));
+                    CreateObject(ItemType.CornSeed, bCorn, Quaternion.Euler(0, 90, 90), Vector3.zero);
                 }
                 break;
 
@@ -597,111 +597,111 @@ public class GameController : MonoBehaviour
             case ItemType.SunflowerSeed:
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.SunflowerSeed, bSunflower, Quaternion.Euler(0, 90, 90), new Vector3(0, 0, 0));
+                    CreateObject(ItemType.SunflowerSeed, bSunflower, Quaternion.Euler(0, 90, 90), Vector3.zero);
                 }
                 break;
             case ItemType.CarrotSeed:
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.CarrotSeed, bCarrot, Quaternion.Euler(0, 90, 90), new Vector3(0, 0, 0));
+                    CreateObject(ItemType.CarrotSeed, bCarrot, Quaternion.Euler(0, 90, 90), Vector3.zero);
                 }
                 break;
             case ItemType.BMetalTrap:
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.BMetalTrap, bMetalTrap, Quaternion.Euler(0, 0, 0), new Vector3(0, 0, 0), true, (int)CreatableObject.CObjType.Table);
+                    CreateObject(ItemType.BMetalTrap, bMetalTrap, Quaternion.identity, Vector3.zero, true, (int)CreatableObject.CObjType.Table);
                 }
                 break;
             case ItemType.BTable:
                
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.BTable, bTable, Quaternion.Euler(0, 0, 0), new Vector3(0, 0, 0), true, (int)CreatableObject.CObjType.Table);
+                    CreateObject(ItemType.BTable, bTable, Quaternion.identity, Vector3.zero, true, (int)CreatableObject.CObjType.Table);
                 }
                 break;
             case ItemType.BTableW:
                
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.BTableW, bTableW, Quaternion.Euler(0, 0, 0), new Vector3(0, 0, 0), true, (int)CreatableObject.CObjType.Table);
+                    CreateObject(ItemType.BTableW, bTableW, Quaternion.identity, Vector3.zero, true, (int)CreatableObject.CObjType.Table);
                 }
                 break;
             case ItemType.BTableA:
                
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.BTableA, bTableA, Quaternion.Euler(0, 0, 0), new Vector3(0, 0, 0), true, (int)CreatableObject.CObjType.Table);
+                    CreateObject(ItemType.BTableA, bTableA, Quaternion.identity, Vector3.zero, true, (int)CreatableObject.CObjType.Table);
                 }
                 break;
             case ItemType.BTableB:
                
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.BTableB, bTableB, Quaternion.Euler(0, 0, 0), new Vector3(0, 0, 0), true, (int)CreatableObject.CObjType.Table);
+                    CreateObject(ItemType.BTableB, bTableB, Quaternion.identity, Vector3.zero, true, (int)CreatableObject.CObjType.Table);
                 }
                 break;
             case ItemType.BTableM:
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.BTableM, bTableM, Quaternion.Euler(0, 0, 0), new Vector3(0, 0, 0), true, (int)CreatableObject.CObjType.TableMetal);
+                    CreateObject(ItemType.BTableM, bTableM, Quaternion.identity, Vector3.zero, true, (int)CreatableObject.CObjType.TableMetal);
                 }
                 break;
             case ItemType.BTableS:
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.BTableS, bTableS, Quaternion.Euler(0, 0, 0), new Vector3(0, 0, 0), true, (int)CreatableObject.CObjType.Stone);
+                    CreateObject(ItemType.BTableS, bTableS, Quaternion.identity, Vector3.zero, true, (int)CreatableObject.CObjType.Stone);
                 }
                 break;
             case ItemType.BFloor:
                 
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.BFloor, bFloor, Quaternion.Euler(0, 0, 0), new Vector3(0, 0, 0), true, (int)CreatableObject.CObjType.Floor);
+                    CreateObject(ItemType.BFloor, bFloor, Quaternion.identity, Vector3.zero, true, (int)CreatableObject.CObjType.Floor);
                 }
                 break;
             case ItemType.BWall:
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.BWall, bWall, Quaternion.Euler(0, 0, 0), new Vector3(0, 0, 0), true, (int)CreatableObject.CObjType.Wall);
+                    CreateObject(ItemType.BWall, bWall, Quaternion.identity, Vector3.zero, true, (int)CreatableObject.CObjType.Wall);
                 }
                 break;
             case ItemType.BWallWD:
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.BWallWD, bWallWD, Quaternion.Euler(0, 0, 0), new Vector3(0, 0, 0), true, (int)CreatableObject.CObjType.WoodDoor);
+                    CreateObject(ItemType.BWallWD, bWallWD, Quaternion.identity, Vector3.zero, true, (int)CreatableObject.CObjType.WoodDoor);
                 }
                 break;
             case ItemType.BWallWW:
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.BWallWW, bWallWW, Quaternion.Euler(0, 0, 0), new Vector3(0, 0, 0), true, (int)CreatableObject.CObjType.WoodWall);
+                    CreateObject(ItemType.BWallWW, bWallWW, Quaternion.identity, Vector3.zero, true, (int)CreatableObject.CObjType.WoodWall);
                 }
                 break;
             case ItemType.BRoof:
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.BRoof, bRoof, Quaternion.Euler(0, 0, 0), new Vector3(0, 0, 0), true, (int)CreatableObject.CObjType.WoodRoof);
+                    CreateObject(ItemType.BRoof, bRoof, Quaternion.identity, Vector3.zero, true, (int)CreatableObject.CObjType.WoodRoof);
                 }
                 break;
             case ItemType.BStair:
                 
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.BStair, bStair, Quaternion.Euler(0, 0, 0), new Vector3(0, 0, 0), true, (int)CreatableObject.CObjType.Stair);
+                    CreateObject(ItemType.BStair, bStair, Quaternion.identity, Vector3.zero, true, (int)CreatableObject.CObjType.Stair);
                 }
                 break;
             case ItemType.BBox:
                 
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.BBox, bBox, Quaternion.Euler(0, 0, 0), new Vector3(0, 0, 0), true, (int)CreatableObject.CObjType.Box);
+                    CreateObject(ItemType.BBox, bBox, Quaternion.identity, Vector3.zero, true, (int)CreatableObject.CObjType.Box);
                 }
                 break;
             case ItemType.BBed:
                 
                 if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                 {
-                    UnityEngine.GameObject cobj = CreateObject(ItemType.BBed, bBed, Quaternion.Euler(0, 0, 0), new Vector3(0, 0, 0), true, (int)CreatableObject.CObjType.Bed);
+                    CreateObject(ItemType.BBed, bBed, Quaternion.identity, Vector3.zero, true, (int)CreatableObject.CObjType.Bed);
                 }
                 break;
             case ItemType.Wood:
@@ -713,7 +713,7 @@ public class GameController : MonoBehaviour
                     {
                         if (Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
                         {
-                            GameObject fireplace = Instantiate(fireplacePrefab, hitInfo.point +
+                            Instantiate(fireplacePrefab, hitInfo.point +
                             playerController.transform.forward, Quaternion.identity);
                             ConsumeItem(ItemType.Wood);
                             ConsumeItem(ItemType.Stone);
